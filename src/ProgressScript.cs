@@ -1,0 +1,25 @@
+using UnityEngine;
+
+// Може да се прикачи на sprite или gameobject
+
+public class ProgressScript : MonoBehaviour {
+
+    public Texture2D Texture;
+    public SpriteRenderer ProgressBack;
+    public SpriteRenderer ProgressBar;
+
+    /// <summary>
+    /// progress is a fraction of the full bar, so 0.5 gives half of maxWidth.
+    /// </summary>
+    public virtual void SetProgress(float progress) {
+        float maxWidth = ProgressBack.sprite.rect.width / 1.605f; 
+        float maxHeight = ProgressBack.sprite.rect.height / 4.111f;
+        float width = maxWidth * progress;
+
+        Rect pos = new Rect(0, 0, (int)width, (int)maxHeight);
+        // The pivot sits half of maxWidth from the left edge, so the bar keeps its left edge as
+        // its width changes.
+        ProgressBar.sprite = Sprite.Create(Texture, pos,
+            new Vector2(0.5f * maxWidth / pos.width, 0.5f));
+    }  
+}
