@@ -1,0 +1,5 @@
+/// <summary>
+/// A plain sprite of the GUI.
+/// </summary>
+public class MSprite : MUIComponent {
+}
