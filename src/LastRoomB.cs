@@ -40,11 +40,11 @@ public class LastRoomB : RoomB
 
     private void TrySpawn()
     {
-        // rand is 0–99. A chance of 0.3 passes for 0–30, which is 31 of 100 values, and a chance
-        // of 0 still passes on 0.
+        // rand is 0–99. A chance of 0.3 passes for 0–29, which is 30 of 100 values, and a chance
+        // of 0 never passes.
         int rand = Random.Range(0, 100);
         Debug.Log(rand);
-        if (rand <= (_spawnChance * 100))
+        if (rand < (_spawnChance * 100))
         {
             _isSpawned = true;
             CreepEnter(0);

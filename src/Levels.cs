@@ -47,8 +47,8 @@ public class Levels : MScene {
 				int stars = MApplication.instance.profile.getStars(i*cols+j);
 				int unblockLevel = MApplication.instance.profile.levels;
 
-				// A level is unlocked while its index is below profile.levels.
-				if(i*cols+j < unblockLevel){
+				// A level is unlocked while its index is at most profile.levels, the count of levels won.
+				if(i*cols+j <= unblockLevel){
 					btn.SetStars(stars);
 					btn.onClick = delegate(MButton target) {
 						getSound("UpSnd").play();

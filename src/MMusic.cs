@@ -26,6 +26,14 @@ public class MMusic : MonoBehaviour {
     }
 
     //-------------------------------------------------------------------------------------
+    // A destroyed music object leaves the registry, if it is the registered one, so the next one
+    // takes its place.
+    void OnDestroy () {
+        if (musics[this.name] == (object)this)
+            musics.Remove(this.name);
+    }
+
+    //-------------------------------------------------------------------------------------
     public static float volume {
         get {
             return _volume;

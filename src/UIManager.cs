@@ -397,7 +397,7 @@ public class UiManager : MonoBehaviour
             (Rooms[0] as FirstRoom).IsLeftClosed = false;
         }
         Doors[0].GetComponent<SpriteRenderer>().sprite = LeftDoorSprites[0];
-        if (Application.loadedLevelName == "GameBuddy")
+        if (Application.loadedLevelName == "GameBuddy" || Application.loadedLevelName == "GameHell" || Application.loadedLevelName == "GameHorror")
         {
             (Rooms[0] as FirstRoomB).IsRightClosed = false;
         }
