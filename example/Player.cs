@@ -39,10 +39,13 @@ public static class Player
         switch (words[0])
         {
             case "click":
-                Click(words[1], words.Length > 2 ? Number(words[2]) : 0.5f);
+                GameObject target = GameObject.Find(words[1]);
+                if (target == null) Console.WriteLine("No active object " + words[1]);
+                else Click(target, words.Length > 2 ? Number(words[2]) : 0.5f);
                 break;
             case "key":
                 Host.Press(Enum.Parse<KeyCode>(words[1]));
+                Host.Step(Frame);
                 Host.Step(Frame);
                 break;
             case "wait":
@@ -69,14 +72,8 @@ public static class Player
     /// A UI button is clicked as the event system would; anything else is pressed with the mouse at its
     /// centre (or FX across its collider's width) and released a frame later.
     /// </summary>
-    static void Click(string name, float across)
+    public static void Click(GameObject target, float across = 0.5f)
     {
-        GameObject target = GameObject.Find(name);
-        if (target == null)
-        {
-            Console.WriteLine("No active object " + name);
-            return;
-        }
         Button button = target.GetComponent<Button>();
         if (button != null)
         {

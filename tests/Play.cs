@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +35,10 @@ public abstract class Play : IDisposable
     protected static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
     protected static string SpriteOf(string name) { return Find<SpriteRenderer>(name).sprite.name; }
+
+    protected static string Text(string name) { return Find<tk2dTextMesh>(name).text; }
+
+    protected static GameObject[] Named(string name) { return Host.Live().Where(g => g.name == name).ToArray(); }
 
     /// <summary>Runs frames until the condition holds, at most that many seconds.</summary>
     protected static bool WaitUntil(Func<bool> condition, float seconds)
