@@ -94,8 +94,7 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Rect rect;
-        public Texture2D texture;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = "", texture = texture, rect = rect }; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = "", rect = rect }; }
     }
 
     public class Renderer : Component

@@ -117,8 +117,8 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
 
-        public T GetComponent<T>() where T : Component { Check(); return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { Check(); return gameObject.GetComponent(type); }
+        public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
         public Component GetComponentInChildren(Type type) { return gameObject.GetComponentInChildren(type); }
     }
