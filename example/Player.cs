@@ -76,18 +76,16 @@ public static class Player
     {
         Button button = target.GetComponent<Button>();
         if (button != null)
-        {
             Host.Click(button);
-            Host.Step(Frame);
-            Host.Step(Frame);
-            return;
+        else
+        {
+            Camera cam = target.GetComponent<MButton>() != null ? GameObject.Find("UICamera").GetComponent<Camera>() : Camera.main;
+            BoxCollider2D box = target.GetComponent<BoxCollider2D>();
+            Vector3 point = target.transform.position;
+            if (box != null) point.x += (across - 0.5f) * box.size.x * target.transform.lossyScale.x;
+            Input.mousePosition = cam.WorldToScreenPoint(point);
+            Host.mouseHeld = true;
         }
-        Camera cam = target.GetComponent<MButton>() != null ? GameObject.Find("UICamera").GetComponent<Camera>() : Camera.main;
-        BoxCollider2D box = target.GetComponent<BoxCollider2D>();
-        Vector3 point = target.transform.position;
-        if (box != null) point.x += (across - 0.5f) * box.size.x * target.transform.lossyScale.x;
-        Input.mousePosition = cam.WorldToScreenPoint(point);
-        Host.mouseHeld = true;
         Host.Step(Frame);
         Host.mouseHeld = false;
         Host.Step(Frame);

@@ -117,7 +117,7 @@ public static class Scenes
         (finish.label, finish.menuBtn, finish.resumeBtn, finish.replayBtn) = PopupParts(finish);
         finish.fillStars = Enumerable.Range(1, 3).Select(i => Picture("FillStar" + i, finish.gameObject, i - 2, 0.3f)).ToArray();
         foreach (GameObject star in finish.fillStars) star.SetActive(false);
-        finish.flashs = Enumerable.Range(1, 3).Select(i => Make("Flash" + i, finish.gameObject, i - 2, 0.3f)).ToArray()
+        finish.flashs = Enumerable.Range(1, 3).Select(i => Make("Flash" + i, finish.gameObject, i - 2, 0.3f))
             .Select(f => { f.AddComponent<ParticleSystem>(); return f.AddComponent<MyCfxScrip>(); }).ToArray();
         game.Pause = pause.gameObject;
         game.Finish = finish.gameObject;
@@ -182,9 +182,13 @@ public static class Scenes
     /// <summary>Rooms side by side, Rooms[0] the office; the far end of each chain holds or spawns the creeps.</summary>
     static Room[] Rooms(bool spawned)
     {
-        GameObject creep = Picture("Creep", null, 0, 0, 2, 4);
-        creep.isPrefab = true;
-        Picture("CreepAnim", creep, 0, 0, 2, 4).AddComponent<Animator>().enabled = false;
+        GameObject creep = null;
+        if (spawned)
+        {
+            creep = Picture("Creep", null, 0, 0, 2, 4);
+            creep.isPrefab = true;
+            Picture("CreepAnim", creep, 0, 0, 2, 4).AddComponent<Animator>().enabled = false;
+        }
 
         var rooms = new Room[NextRoom.Length];
         for (int i = 0; i < rooms.Length; i++)
