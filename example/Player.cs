@@ -70,7 +70,8 @@ public static class Player
 
     /// <summary>
     /// A UI button is clicked as the event system would; anything else is pressed with the mouse at its
-    /// centre (or FX across its collider's width) and released a frame later.
+    /// centre (or FX across its collider's width) and released a frame later; one more frame lets a
+    /// scene or popup that the release opened start.
     /// </summary>
     public static void Click(GameObject target, float across = 0.5f)
     {
@@ -88,6 +89,7 @@ public static class Player
         }
         Host.Step(Frame);
         Host.mouseHeld = false;
+        Host.Step(Frame);
         Host.Step(Frame);
     }
 

@@ -54,6 +54,7 @@ public class Game : MScene {
 
     public void NextClick()
     {
+        MApplication.instance.currentLevel++;
         Application.LoadLevel(Application.loadedLevelName);
     }
 
@@ -77,7 +78,7 @@ public class Game : MScene {
             return;
 
         MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
-        MApplication.instance.profile.levels = MApplication.instance.currentLevel+1;
+        MApplication.instance.profile.levels = Math.Max(MApplication.instance.profile.levels, MApplication.instance.currentLevel+1);
     }
 
     void Update()

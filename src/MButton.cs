@@ -160,13 +160,13 @@ public class MButton : MUIComponent {
     }
 
 	/// <summary>
-	/// Release restores the scale at once and invokes onDown.
+	/// Release restores the scale at once and invokes onClick.
 	/// </summary>
 	public void OnTouchEnded()
 	{
 		scaleX = scaleY = baseScale.x;
-        if (onDown != null)
-            onDown(this);
+        if (onClick != null)
+            onClick(this);
     }
 
 	public void OnTouchCanceled ()
@@ -175,14 +175,14 @@ public class MButton : MUIComponent {
 	}
 	
 	/// <summary>
-	/// Press shrinks the button to 80% of base and invokes onClick.
+	/// Press shrinks the button to 80% of base and invokes onDown.
 	/// </summary>
 	public void OnTouchBegan ()
 	{
         if (!NoScalingOnClick)
             scaleX = scaleY = baseScale.x * 0.8f;
-        if (onClick != null)
-            onClick( this );
+        if (onDown != null)
+            onDown( this );
 	}
 	
 	public bool enable {

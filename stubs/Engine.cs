@@ -332,7 +332,7 @@ namespace UnityEngine
                 c.destroyed = true;
                 return;
             }
-            GameObject g = (GameObject)obj;
+            if (!(obj is GameObject g)) { obj.destroyed = true; return; }
             foreach (Transform child in g.transform.children.ToList())
                 Destroy(child.gameObject);
             foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())

@@ -44,7 +44,7 @@ public class LevelsTests : Play
     }
 
     [Fact]
-    public void OnlyAWinSavesTheNextLevelAndUnlocksItsTile()
+    public void OnlyAWinSavesTheNextLevelUnlocksItsTileNextGoesToItAndAnEarlierWinLocksNothing()
     {
         Player.Start("Game");
         Game game = Camera.main.GetComponent<Game>();
@@ -53,7 +53,14 @@ public class LevelsTests : Play
         Assert.Equal(0, profile.getStars(0));
         game.Complete(true, 3);
         Assert.Equal(1, profile.levels);
+        game.NextClick();
+        Assert.Equal(1, MApplication.instance.currentLevel);
         Player.Start("Levels");
         Assert.Equal(new[] { true, true, false }, Named("Tile(Clone)").Take(3).Select(t => t.GetComponent<Collider2D>().enabled));
+
+        profile.levels = 3;
+        Player.Start("Game");
+        Camera.main.GetComponent<Game>().Complete(true, 1);
+        Assert.Equal(3, profile.levels);
     }
 }

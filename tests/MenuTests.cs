@@ -102,18 +102,20 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void AButtonPressThatLeavesTheButtonIsCancelledAndNeverReleasedOnIt()
+    public void AButtonPressThatLeavesTheButtonIsCancelledAndNeverClicks()
     {
         Player.Start("Settings");
         MButton button = Find<MButton>("MusicBtn");
-        int released = 0;
-        button.onDown = a => released++;
+        int pressed = 0, released = 0;
+        button.onDown = a => pressed++;
+        button.onClick = a => released++;
         Do("click MusicBtn");
         Assert.Equal(1, released);
 
         Input.mousePosition = Find<Camera>("UICamera").WorldToScreenPoint(button.transform.position);
         Host.mouseHeld = true;
         Host.Step(Player.Frame);
+        Assert.Equal((2, 1), (pressed, released));
         Input.mousePosition = Vector3.zero;
         Host.Step(Player.Frame);
         Host.mouseHeld = false;
