@@ -70,8 +70,8 @@ public class Game : MScene {
     public void Complete(bool complete, int stars)
     {
         // Stars are shown on both outcomes; progress is saved only on a win.
-        String mess = Localization.getText(complete?"win":"lose");
-        ShowFinish(mess);
+        String message = Localization.getText(complete?"win":"lose");
+        ShowFinish(message);
         Finish.GetComponent<MFinish>().showStar(stars);
 
         if (!complete)

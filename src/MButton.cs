@@ -194,16 +194,16 @@ public class MButton : MUIComponent {
             
             // Disabling turns off the attached Collider2D, so raycasts miss the button, and it is
             // shown at half alpha.
-            Collider2D boxCollider = GetComponent(typeof(Collider2D)) as Collider2D;
+            Collider2D collider = GetComponent(typeof(Collider2D)) as Collider2D;
 			if(enable)
 			{
 				alpha = 1.0f;
-				boxCollider.enabled = true;
+				collider.enabled = true;
 			}
 			else 
 			{
 				alpha = 0.5f;
-				boxCollider.enabled = false;
+				collider.enabled = false;
 			}
 		}
 	}

@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class ShowLabel : MonoBehaviour {
     bool visible;
-    float time_vis;
-    float t1;
+    float showTime;
+    float elapsed;
 
     // Use this for initialization
     void Start()
@@ -19,13 +19,13 @@ public class ShowLabel : MonoBehaviour {
     {
         if (visible)
         {
-            t1 = t1 + Time.deltaTime;
+            elapsed = elapsed + Time.deltaTime;
             // Strict comparison, so a time of 0 hides the label on the first frame with a positive
             // deltaTime.
-            if (t1 > time_vis)
+            if (elapsed > showTime)
             {
                 GetComponent<Renderer>().enabled = false;
-                t1 = 0;
+                elapsed = 0;
                 visible = false;
             }
         }
@@ -34,8 +34,8 @@ public class ShowLabel : MonoBehaviour {
     public void Show(string text, float time)
     {
         visible = true;
-        t1 = 0;
-        time_vis = time;
+        elapsed = 0;
+        showTime = time;
         transform.GetComponent<tk2dTextMesh>().text = text;
         GetComponent<Renderer>().enabled = true;
     }

@@ -38,7 +38,7 @@ public class UiManager : MonoBehaviour
     private const int MaxEnergyCount = 600;
     private float _currentEnergyCount;
     private const int HoursCount = 6;
-    private const int HourLenght = 60;
+    private const int HourLength = 60;
     private int _currentHour = 0;
     private float _timeCounter;
     
@@ -99,7 +99,7 @@ public class UiManager : MonoBehaviour
         // toggle, so the total always matches what is switched on.
         _totalEnergyCost = 0.2f;
         // Counts down from 60 seconds per in-game hour.
-        _timeCounter = HourLenght;
+        _timeCounter = HourLength;
         IsCamOn = false;
         _currentHour = 0;
         _currentEnergyCount = MaxEnergyCount;
@@ -267,7 +267,7 @@ public class UiManager : MonoBehaviour
         if (_timeCounter <= 0)
         {
             // After the sixth 60 s hour, at 360 s, the night ends and the clock reads 6:00.
-            _timeCounter = HourLenght;
+            _timeCounter = HourLength;
             _currentHour++;
             SetClock();
             if (_currentHour >= HoursCount)
