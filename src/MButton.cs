@@ -52,7 +52,7 @@ public class MButton : MUIComponent {
         {
             foreach (var touch in Input.touches)
             {
-                Ray ray = GameObject.Find("UICamera").GetComponent<Camera>().ScreenPointToRay((Vector3)touch.position);
+                Ray ray = GameObject.Find("UICamera").GetComponent<Camera>().ScreenPointToRay(touch.position);
                 RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction);
 
                 if (touch.phase == TouchPhase.Began && hit.collider != null && hit.collider.gameObject == gameObject)

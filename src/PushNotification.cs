@@ -20,8 +20,6 @@ public class PushNotification
 				playerActivityContext = jc.GetStatic<AndroidJavaObject> ("currentActivity");
 			}
 			
-			string[] myStrings = notstrings;
-			
 			using (AndroidJavaClass notificationPlugin = new AndroidJavaClass ("com.itworks.pushnotifications.PushNotifications")) {
 				if (notificationPlugin != null) {
 					// The plugin is reached through its static instance, and the activity context
@@ -30,7 +28,7 @@ public class PushNotification
 					notificationObject.Call ("setContext", playerActivityContext);
 					// The whole message array and the interval in seconds go to the plugin in one
 					// call.
-					notificationObject.Call ("SendNotification", myStrings, timeIntervalSeconds);
+					notificationObject.Call ("SendNotification", notstrings, timeIntervalSeconds);
 				}
 			}
 		}

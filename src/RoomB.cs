@@ -81,11 +81,8 @@ public class RoomB : Room
             return;
         }
 
-       
-            // Always the first prefab.
-            int rnd = 0;
-        
-        CurrentCreepIndex = rnd;
+        // Always the first prefab.
+        CurrentCreepIndex = 0;
 
         CreepPositionIndex = 0;
 

@@ -103,7 +103,7 @@ public class UiManager : MonoBehaviour
         IsCamOn = false;
         _currentHour = 0;
         _currentEnergyCount = MaxEnergyCount;
-        Progress.SetProgress(_currentEnergyCount / (float)MaxEnergyCount);
+        Progress.SetProgress(_currentEnergyCount / MaxEnergyCount);
         SetClock();
 
         Doors[0].onClick = (a) =>
@@ -278,7 +278,7 @@ public class UiManager : MonoBehaviour
                 if (MApplication.instance.profile.Night <= 6)
                 {
                     MApplication.instance.profile.Night++;
-                    _game.ShowFinish(_finishTexts[(_game.NumberOfNight-1)]);
+                    _game.ShowFinish(_finishTexts[_game.NumberOfNight-1]);
                 }
                 else
                 {
@@ -308,7 +308,7 @@ public class UiManager : MonoBehaviour
         if (_currentEnergyCount > 0)
         {
             _currentEnergyCount -= _totalEnergyCost * Time.deltaTime;
-            Progress.SetProgress(_currentEnergyCount / (float)MaxEnergyCount);
+            Progress.SetProgress(_currentEnergyCount / MaxEnergyCount);
         }
         else if (_currentEnergyCount <= 0 && _currentEnergyCount > -500)
         {
