@@ -11,7 +11,7 @@ public class PushNotification
 	AndroidJavaObject notificationObject;
 	public string[] strings;
 	
-	public PushNotification (string[] notstrings, int timeIntervalSeconds)
+	public PushNotification (string[] notificationStrings, int timeIntervalSeconds)
 	{
 		// Elsewhere, including the Editor, nothing is scheduled and the fields stay null.
 		if (Application.platform == RuntimePlatform.Android) { //Unity Editor not support Android Plugin library~! :P
@@ -28,7 +28,7 @@ public class PushNotification
 					notificationObject.Call ("setContext", playerActivityContext);
 					// The whole message array and the interval in seconds go to the plugin in one
 					// call.
-					notificationObject.Call ("SendNotification", notstrings, timeIntervalSeconds);
+					notificationObject.Call ("SendNotification", notificationStrings, timeIntervalSeconds);
 				}
 			}
 		}
